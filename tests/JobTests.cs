@@ -77,10 +77,13 @@ public class JobTests : Round {
 	[Fact]
 	public void AFullGaugeLevelsUpAndCoconutsFallFromLevelTwo() {
 		StartRound();
+		Do("wait 6.9");
+		Assert.DoesNotContain("sound Level_up_SFX", Printed());
+		Do("wait 0.2");
+		Assert.Contains("sound Level_up_SFX", Printed());
 		Assert.Null(GameObject.Find("Coconut(Clone)"));
 		WaitFor(() => Script<GameSceneScript>("ScriptObject").CurrentLevel == 2);
 		var printed = Printed();
-		Assert.Contains("sound Level_up_SFX", printed);
 		Assert.Contains("text LevelLabel: LEVEL 2", printed);
 		WaitFor(() => GameObject.Find("Coconut(Clone)") != null);
 	}
@@ -108,6 +111,7 @@ public class JobTests : Round {
 		Assert.True(Find("ZZZ").activeSelf);
 		Do("wait 1.9");
 		Assert.False(Script<RageBarScript>("RageBar").isStaminaReady);
+		Assert.True(Find("ZZZ").activeSelf);
 		Do("wait 0.2");
 		Assert.True(Script<RageBarScript>("RageBar").isStaminaReady);
 		Assert.False(Find("ZZZ").activeSelf);
@@ -125,6 +129,7 @@ public class JobTests : Round {
 		Assert.Equal(0.7f, bird.GetComponent<tk2dBaseSprite>().color.r, 3);
 		Place("Bird", 4f, -2.75f);
 		WaitFor(() => foot.transform.position.y == 0.75f);
+		Assert.NotEqual(0f, Find("MAIN_Camera").transform.position.x);
 		Do("wait 0.15");
 		Assert.Contains("play DustParticle(Clone): idle", Printed());
 		Place("Bird", 1.2f, -2.75f);
@@ -223,6 +228,7 @@ public class JobTests : Round {
 	public void RateDialogOpensTheStoreOrGivesBackTheMenu() {
 		Load("GameScene");
 		Do("wait 1", "click RateButton", "wait 1");
+		Assert.Equal(0f, Find("RateMeDialog").transform.position.y);
 		Assert.Equal(1f, Find("RateMeDialog").transform.localScale.x, 3);
 		Assert.False(Script<tk2dButton>("PlayButton").enabled);
 		Do("click OkRateButton");
@@ -235,6 +241,8 @@ public class JobTests : Round {
 		Assert.True(Find("RateMeDialog").transform.localScale.x < 0.01f);
 		Assert.True(Script<tk2dButton>("PlayButton").enabled);
 		Assert.True(Find("QuitDialog").transform.localScale.x < 0.01f);
+		Do("key escape", "wait 1");
+		Assert.Equal(1f, Find("QuitDialog").transform.localScale.x, 3);
 	}
 
 	[Fact]
