@@ -16,11 +16,9 @@ namespace Util {
 			double sum = 0;
 			for (int corner = 0; corner < 8; corner++) {
 				int cx = corner & 1, cy = (corner >> 1) & 1, cz = corner >> 2;
-				int h = lattice[lattice[lattice[(ix + cx) & 255] + ((iy + cy) & 255)] + ((iz + cz) & 255)] % 12;
-				// One of the twelve directions to the edges of a cube: two axes of +-1, the third 0.
-				double[] d = { fx - cx, fy - cy, fz - cz };
-				int zero = h / 4;
-				double dot = ((h & 1) == 0 ? 1 : -1) * d[(zero + 1) % 3] + ((h & 2) == 0 ? 1 : -1) * d[(zero + 2) % 3];
+				int h = lattice[lattice[lattice[(ix + cx) & 255] + ((iy + cy) & 255)] + ((iz + cz) & 255)];
+				// One of the eight directions to the corners of a cube, so no axis is left flat.
+				double dot = ((h & 1) == 0 ? 1 : -1) * (fx - cx) + ((h & 2) == 0 ? 1 : -1) * (fy - cy) + ((h & 4) == 0 ? 1 : -1) * (fz - cz);
 				sum += dot * Weight(fx, cx) * Weight(fy, cy) * Weight(fz, cz);
 			}
 			return (float)Math.Clamp((sum + 1) / 2, 0, 1);
