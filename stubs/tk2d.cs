@@ -19,14 +19,8 @@ public class tk2dClippedSprite : tk2dBaseSprite {
 
 public class tk2dTextMesh : MonoBehaviour {
 
-	string shown;
-
 	public string text {
-		get { return shown; }
-		set {
-			shown = value;
-			Console.WriteLine("text " + name + ": " + value.Replace('\n', ' '));
-		}
+		set { Console.WriteLine("text " + name + ": " + value.Replace('\n', ' ')); }
 	}
 }
 

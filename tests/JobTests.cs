@@ -176,13 +176,13 @@ public class JobTests : Round {
 		StartRound();
 		Do("wait 1", "click PauseButton", "wait 0.5");
 		Assert.Equal(0f, Find("PausePanel").transform.position.y);
-		var counter = Script<tk2dTextMesh>("TimeCounter").text;
+		int score = Script<RageBarScript>("RageBar").FinalScore;
 		float gauge = Script<tk2dClippedSprite>("RageGauge").ClipRect.width;
 		Do("wait 3");
-		Assert.Equal(counter, Script<tk2dTextMesh>("TimeCounter").text);
+		Assert.Equal(score, Script<RageBarScript>("RageBar").FinalScore);
 		Assert.Equal(gauge, Script<tk2dClippedSprite>("RageGauge").ClipRect.width);
 		Do("click ResumeButton", "wait 2");
-		Assert.NotEqual(counter, Script<tk2dTextMesh>("TimeCounter").text);
+		Assert.True(Script<RageBarScript>("RageBar").FinalScore > score);
 		Assert.True(Script<tk2dClippedSprite>("RageGauge").ClipRect.width > gauge);
 		Assert.Equal(30f, Find("PausePanel").transform.position.y);
 	}
