@@ -1,4 +1,4 @@
-// Stand-in for the Perlin noise helper: gradient noise on a lattice of pseudo-random edge gradients,
+// Stand-in for the Perlin noise helper: gradient noise on a lattice of pseudo-random corner gradients,
 // smooth in its input.
 using System;
 using System.Linq;
