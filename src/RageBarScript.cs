@@ -167,7 +167,7 @@ public class RageBarScript : MonoBehaviour
         ));
     }
 
-    private void ChangeValueToOnUpdateCallBack(int newValue)
+    private void ChangeValueToOnUpdateCallBack(float newValue)
     {
         RageGauge.GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0f, 0f, newValue / 100f, 1f);
     }

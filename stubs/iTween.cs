@@ -152,7 +152,8 @@ public class iTween {
 			transform.localScale = new Vector3(from.x + to.x * shake, from.y + to.y * shake, from.z);
 			break;
 		case "ValueTo":
-			(args["onupdatetarget"] as GameObject ?? target).SendMessage((string)args["onupdate"], Lerp(e).x);
+			// The value keeps the type of "from": whole numbers for an int, else a float.
+			(args["onupdatetarget"] as GameObject ?? target).SendMessage((string)args["onupdate"], args["from"] is int ? (object)(int)Lerp(e).x : Lerp(e).x);
 			break;
 		}
 	}

@@ -81,6 +81,7 @@ public class JobTests : Round {
 		Assert.DoesNotContain("sound Level_up_SFX", Printed());
 		Do("wait 0.2");
 		Assert.Contains("sound Level_up_SFX", Printed());
+		Assert.Equal(1f, Script<tk2dClippedSprite>("RageGauge").ClipRect.width);
 		Assert.Null(GameObject.Find("Coconut(Clone)"));
 		WaitFor(() => Script<GameSceneScript>("ScriptObject").CurrentLevel == 2);
 		var printed = Printed();
