@@ -12,10 +12,16 @@ public class PerlinShake : MonoBehaviour {
 	public float speed = 1.0f;
 	public float magnitude = 0.1f;
 
+	private Vector3 originalCamPos;
+	private bool isShaking;
+
 	public void PlayShake() {
-		// Stops a shake that is already running, so a new one does not start from a camera
-		// position that is still offset.
+		// Stops a shake that is already running and puts the camera back first, so a new one does
+		// not start from a camera position that is still offset.
 		StopAllCoroutines();
+		if (isShaking) {
+			Camera.main.transform.position = originalCamPos;
+		}
 		StartCoroutine("Shake");
 	}
 
@@ -30,7 +36,8 @@ public class PerlinShake : MonoBehaviour {
 
 		float elapsed = 0.0f;
 
-		Vector3 originalCamPos = Camera.main.transform.position;
+		originalCamPos = Camera.main.transform.position;
+		isShaking = true;
 
 		float randomStart = Random.Range(-1000.0f, 1000.0f);
 		
@@ -59,6 +66,7 @@ public class PerlinShake : MonoBehaviour {
 		}
 		
 		Camera.main.transform.position = originalCamPos;
+		isShaking = false;
 	}
 
 }

@@ -131,6 +131,8 @@ public class JobTests : Round {
 		Place("Bird", 4f, -2.75f);
 		WaitFor(() => foot.transform.position.y == 0.75f);
 		Assert.NotEqual(0f, Find("MAIN_Camera").transform.position.x);
+		// A shake started while this one runs still puts the camera back where it was.
+		Script<PerlinShake>("MAIN_Camera").PlayShake();
 		Do("wait 0.15");
 		Assert.Contains("play DustParticle(Clone): idle", Printed());
 		Place("Bird", 1.2f, -2.75f);
@@ -139,6 +141,7 @@ public class JobTests : Round {
 		Assert.Equal(2.2f, bird.transform.position.x, 2);
 
 		WaitFor(() => foot.ReadyToMove);
+		Assert.Equal(0f, Find("MAIN_Camera").transform.position.x);
 		foot.ReadyToMove = false;
 		Place("RhinoFoot", 2.2f, 4.5f);
 		WaitFor(() => bird.isDead);
