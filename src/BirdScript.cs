@@ -60,8 +60,9 @@ public class BirdScript : MonoBehaviour {
 			return;
 		}
 		// Drifts sideways by the last jump's x while falling, so a hop keeps its sideways motion
-		// until the bird lands.
+		// until the bird lands, but no further than the screen edge where the hop itself stops.
 		transform.Translate(5f * x * Time.deltaTime, -step * Time.deltaTime, 0.0f);
+		transform.position = new Vector2(Mathf.Clamp(transform.position.x, -halfScreenWidth, halfScreenWidth), transform.position.y);
 
 	}
 

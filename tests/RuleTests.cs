@@ -62,6 +62,9 @@ public class RuleTests : Round {
 		StartRound();
 		Assert.Equal(1f, HopFrom(0f, "tap 900 600"), 3);
 		Assert.Equal(5.4f, HopFrom(5f, "tap 1070 600"), 3);
+		// The fall that follows drifts no further than the edge.
+		Do("wait 1");
+		Assert.Equal(5.4f, Find("Bird").transform.position.x, 3);
 		Assert.Equal(-5.4f, HopFrom(-5f, "tap 10 600"), 3);
 	}
 
