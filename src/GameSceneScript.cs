@@ -264,7 +264,7 @@ public class GameSceneScript : MonoBehaviour
     private void DeanimateGUI()
     {
         RateMeDialog.transform.position = new Vector2(RateMeDialog.transform.position.x, 7f);
-        QuitDialog.transform.position = new Vector2(RateMeDialog.transform.position.x, 12f);
+        QuitDialog.transform.position = new Vector2(QuitDialog.transform.position.x, 12f);
 
         iTween.Stop(LogoRhino);
         iTween.Stop(LogoSmash);
