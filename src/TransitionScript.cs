@@ -46,7 +46,6 @@ public class TransitionScript : MonoBehaviour {
 		iTween.ScaleTo(DAlabel, iTween.Hash("x",1f,"y",1f,"delay", 0.5f,"time",0.25f,"easetype","easeOutBack"));
 		TopPanel.transform.position = new Vector2(TopPanel.transform.position.x, 8f);
 		DownPanel.transform.position = new Vector2(TopPanel.transform.position.x, -8f);
-		Invoke("PlaySlideOutSFX",0);
 		// Loads after the panels close (0.35s) and the label pops in (0.75s).
 		Invoke("GoToScene",1.35f);
 	}
