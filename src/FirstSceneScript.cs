@@ -27,7 +27,7 @@ public class FirstSceneScript : MonoBehaviour {
 	}
 
 	public void ShowInterstitial() {
-		// The counter starts at 1, so an ad shows on the 2nd, 5th, 8th call and so on.
+		// The counter starts at 1, so an ad shows on the 3rd, 6th, 9th call and so on.
 		if (InterstitialCouter%3 == 0) {
 			Debug.Log("Show Interstitial");
 			Chartboost.showInterstitial( CBLocation.HomeScreen );
