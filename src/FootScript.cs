@@ -110,7 +110,6 @@ public class FootScript : MonoBehaviour {
 		iTween.MoveTo(gameObject, iTween.Hash("y", 4.5f, "delay", Random.Range(0.5f, 1f), "time", 0.25f, 
 		                                      "easetype", "linear", "oncomplete", "ReadyToMoveEnabled"));
 
-		int randomMove = Random.Range(1, 3);
 		// After a smash the foot heads toward the bird's current side.
 		if (transform.position.x < Bird.transform.position.x) {
 			step = Random.Range(2.5f, 3.5f);
